@@ -51,7 +51,6 @@ public class Level
         soldier.surrender = Make("Surrender", "Surrender", parent: s);
 
         var v = Make("EnemyVehicle");
-        v.transform.position = new Vector3(0, 0, 30);
         vehicle = v.AddComponent<EnemyDamageEffect>();
         v.AddComponent<Rigidbody>();
         v.AddComponent<ParticleSystem>();

@@ -24,10 +24,11 @@ while (level.soldier.EnemyHealth > 0)
 level.Frame();
 Console.WriteLine($"YouWon {level.youWon.activeSelf}");
 
-level.transformButton.onClick.Invoke();
-Console.WriteLine($"transform: car active {level.car.activeSelf}, robot active {level.robot.activeSelf}");
-level.transformButton.onClick.Invoke();
-Console.WriteLine($"transform: car active {level.car.activeSelf}, robot active {level.robot.activeSelf}");
+for (int press = 0; press < 2; press++)
+{
+    level.transformButton.onClick.Invoke();
+    Console.WriteLine($"transform: car active {level.car.activeSelf}, robot active {level.robot.activeSelf}");
+}
 
 level.playAgainButton.onClick.Invoke();
 Console.WriteLine($"play again: scene {SceneManager.GetActiveScene().name} loaded, its old objects gone: {GameObject.FindGameObjectWithTag("Player") == null}");
