@@ -58,11 +58,11 @@ public class EnemyDamageEffect : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        // The trono clause is ORed outside the Foot tag test, so while trono is Kick, any collider
-        // entering fires this whatever its tag.
-        if ((col.gameObject.tag == "Foot" && (robo == Megatron2AnimationStates.Kick) ||(trono==TronAnimationStates.Kick)))
+        if (enemyHealth > 0 && col.gameObject.tag == "Foot" && (robo == Megatron2AnimationStates.Kick || trono == TronAnimationStates.Kick))
         {
             Debug.Log("Kick");
+            // Destroyed: later hits and burns do nothing.
+            enemyHealth = 0;
             base.GetComponent<EnemyCar>().enabled = false;
             enemyShoot.enabled = false;
             enemyShoot2.enabled = false;
@@ -88,9 +88,10 @@ public class EnemyDamageEffect : MonoBehaviour
     }
     void OnCollisionEnter(Collision col)
     {
-        if (col.gameObject.tag == "BulletH")
+        if (enemyHealth > 0 && col.gameObject.tag == "BulletH")
         {
             Debug.Log("BulletH");
+            enemyHealth = 0;
             base.GetComponent<EnemyCar>().enabled = false;
             enemyShoot.enabled = false;
             enemyShoot2.enabled = false;
@@ -112,9 +113,9 @@ public class EnemyDamageEffect : MonoBehaviour
 
     public void Burn(float amount, Vector3 hitpoint)
     {
-        // Health starts at 200, so four calls of 50 bring it to 0 and run the death effects.
+        // Health starts at 200, so four calls of 50 bring it to 0 and run the death effects once.
         enemyHealth -= amount;
-        if (enemyHealth <= 0)
+        if (enemyHealth <= 0 && enemyHealth + amount > 0)
 
         {
             base.GetComponent<EnemyCar>().enabled = false;

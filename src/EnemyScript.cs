@@ -78,7 +78,7 @@ public class EnemyScript : MonoBehaviour
 
   private void Run()
 {
-    if (distance < 50f)
+    if (distance < 50f && EnemyHealth > 0)
     {
       Eanim.SetTrigger("Run");
       gameObject.GetComponent<NavMeshAgent>().speed = 8f;
@@ -95,8 +95,8 @@ public class EnemyScript : MonoBehaviour
       gameObject.GetComponent<NavMeshAgent>().enabled = false;
 
     }
-    // This runs whether or not the branch above ran, so the agent ends every call enabled.
-    gameObject.GetComponent<NavMeshAgent>().enabled = true;
+    else if (EnemyHealth > 0)
+      gameObject.GetComponent<NavMeshAgent>().enabled = true;
 
   }
   private void EnemyAttackC()

@@ -46,6 +46,7 @@ public class LevelTests
         level.robot.transform.forward = new Vector3(1, 0, 0);
         Act(Megatron2AnimationStates.Kick);
         level.Touch(level.vehicle, level.foot);
+        level.Touch(level.vehicle, level.foot);
         AssertVehicleDead();
         Assert.Equal(new Vector3(100000, 200000, 0), Velocity());
     }
@@ -53,6 +54,7 @@ public class LevelTests
     [Fact]
     public void BulletStopsTheVehicleAndLiftsItOnly()
     {
+        level.Hit(level.vehicle, level.bullet);
         level.Hit(level.vehicle, level.bullet);
         AssertVehicleDead();
         Assert.Equal(new Vector3(0, 200000, 0), Velocity());
@@ -64,6 +66,7 @@ public class LevelTests
         for (int i = 0; i < 3; i++) level.vehicle.Burn(50, default);
         Assert.True(Running(level.vehicle));
         level.vehicle.Burn(50, default);
+        level.vehicle.Burn(50, default);
         AssertVehicleDead();
         Assert.Equal(new Vector3(0, 0, 0), Velocity());
     }
@@ -73,6 +76,8 @@ public class LevelTests
     {
         Act(Megatron2AnimationStates.Punch);
         level.Touch(level.vehicle, level.foot);
+        level.vehicle.trono = TronAnimationStates.Kick;
+        level.Touch(level.vehicle, level.hand);
         Assert.True(Running(level.vehicle));
         Assert.Equal(score, ScoreManager.score);
     }
@@ -101,6 +106,7 @@ public class LevelTests
         Assert.Equal(20, s.EnemyHealth);
         level.Hit(s, level.bullet);
         Assert.Equal("Death", Anim(s).calls[^1]);
+        level.Frame();
         Assert.False(s.GetComponent<NavMeshAgent>().enabled || s.GetComponent<Roaming>().enabled);
         Assert.False(s.GetComponent<Collider>().enabled || s.col.enabled);
         Assert.False(s.surrender.activeSelf || s.GetComponent<bl_MiniMapItem>().enabled);
@@ -119,6 +125,7 @@ public class LevelTests
     {
         var s = level.soldier;
         level.Frame();
+        Assert.False(s.GetComponent<NavMeshAgent>().enabled);
         Assert.Equal(new Vector3(0, 0, -1), s.transform.forward);
         Assert.Equal(new[] { "EnemyPunch", "Run" }, Anim(s).calls);
         Assert.Equal(8, s.GetComponent<NavMeshAgent>().speed);
